@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; only empty Unity callbacks.
+/// </summary>
+public class ButtonToggle : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class classSpecification
+{
+	// public static variables and methods
+
+	public static DateTime _date;
+
+	/// <summary>
+	/// Cash is the default until a caller assigns another type.
+	/// </summary>
+	public static TypeAddIncome _TypeAddIncome = TypeAddIncome.EX_Cash;
+}
