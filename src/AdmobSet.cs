@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using admob;
-using UnityEngine.Analytics;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Drives AdMob for the app: banners, timed interstitials and rewarded videos, all skipped for

@@ -58,5 +58,6 @@ public class LocalizationManager : MonoBehaviour, IGameManager {
             return;
         }
         doc.LoadXml(File.ReadAllText("Resources" + "/" + _file));
+        LocalizationText.SetLocalization(doc);
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using System.Collections.Generic;
-using UnityEngine.EventSystems;
 using System.Linq;
 using System;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
-using SaveLoadFile;
+using static SaveLoadFile;
 using System;
 
 /// <summary>

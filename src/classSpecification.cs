@@ -9,7 +9,7 @@ public static class classSpecification
 	public static DateTime _date;
 
 	/// <summary>
-	/// Cash is the default until a caller assigns another type.
+	/// IncomeOther is the default until a caller assigns another type.
 	/// </summary>
-	public static TypeAddIncome _TypeAddIncome = TypeAddIncome.EX_Cash;
+	public static TypeAddIncome _TypeAddIncome = TypeAddIncome.IncomeOther;
 }

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test gets its own data folder, English system language and a captured Debug log.</summary>
+public abstract class DataFolder : IDisposable
+{
+    protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "budget-tests", Guid.NewGuid().ToString("N"));
+    readonly StringWriter _log = new StringWriter();
+    readonly TextWriter _error = Console.Error;
+
+    protected DataFolder()
+    {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+        Console.SetError(_log);
+    }
+
+    protected string Log => _log.ToString();
+
+    public void Dispose()
+    {
+        Console.SetError(_error);
+        if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
+    }
+}
