@@ -260,6 +260,8 @@ public class AddCalculator : MonoBehaviour {
         AudioManager._AudioManager.onPlaySoundButtonsClickButtonMenu();
 
         _bSubtract = _subtract;
+        // Pressing starts the repeat in Update until ButtonUpAddMinutes.
+        _bButtonPressedAddMinutes = true;
 
         DateTime TextDate = classProcedures.GetDateOutString(_TextInvoiceDate.text, _TextInvoiceTime.text);
 

@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class LocalizationUpdateComponentText : MonoBehaviour, IGameManager
 {
     private string _language = LocalizationText.GetLanguage();
+    //тексты под этим объектом и их ключи
+    private Dictionary<Text, string> _keys = new Dictionary<Text, string>();
     //для интерфейса IGameManager
     public ManagerStatus status { get; private set; }
     //запуск интерфейса IGameManager
@@ -95,10 +98,22 @@ public class LocalizationUpdateComponentText : MonoBehaviour, IGameManager
     //Получить все объекты у дочерних
     void SetAllObjects()
     {
+        // Each text keeps as its key the text it had when first gathered.
+        foreach (Text _text in GetComponentsInChildren<Text>())
+        {
+            if (!_keys.ContainsKey(_text))
+            {
+                _keys.Add(_text, _text.text);
+            }
+        }
     }
 
     //установить все тексты
     void SetAllText()
     {
+        foreach (KeyValuePair<Text, string> _pair in _keys)
+        {
+            _pair.Key.text = LocalizationText.GetText(_pair.Value);
+        }
     }
 }

@@ -1272,6 +1272,8 @@ public class Main : MonoBehaviour
         // are replaced by sums of the loaded entries.
         RecalcRezultData();
 
+        GetIncomeNextMonth();
+
         if (_goViewInvoice.activeSelf)
         {
             // If the invoice view is open, it is reopened on the same income or costs list, so it

@@ -276,16 +276,16 @@ public class QRcodeRezult : MonoBehaviour {
     }
 
     public void AcceptRezult() {
+        // Months are compared as month and year. A receipt from a different month switches the
+        // view to that month first, so the whole receipt lands in it.
+        if(classProcedures.GetDateMMYYYY(_dateInvoice)!= classProcedures.GetDateMMYYYY(Main._clAmountData._Date) ) {
+            Main._main.SetMonth(_dateInvoice);
+        }
+
         // The other amount is read back from the displayed text, so FormatDouble and
         // StringToDouble must round-trip.
         double _temp_amount = classProcedures.StringToDouble(_TextAmountCostsOther.text);
         Main._clAmountData._AmountCostsOther += _temp_amount;
-
-        // Months are compared as month and year. A receipt from a different month switches the
-        // view to that month.
-        if(classProcedures.GetDateMMYYYY(_dateInvoice)!= classProcedures.GetDateMMYYYY(Main._clAmountData._Date) ) {
-            Main._main.SetMonth(_dateInvoice);
-        }
 
         for (int i = 0; i < _goListPanelQRRezultCosts.Count; i++)
         {

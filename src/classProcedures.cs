@@ -2052,17 +2052,16 @@ public static class classProcedures
 		string _pointpercentopen = "(";
 
 		_rez = LocalizationText.GetText("Income") + _pointconnect + FormatDouble(_clAmountData._AmountIncomeAllSumm) + "\n";
-		// The loop reads the dictionary by index from 1 to Count-1 and then reads key 0. Every key
-		// from 0 to Count-1 must therefore exist, or the indexer throws KeyNotFoundException.
-		// SetClassDataZero seeds keys 0 to 18 for income only.
-		for (int i = 1; i < _clAmountData._AmountIncome.Count; ++i)
+		// Each group reads its keys from 1 up to the enum member count, then key 0; a key the month
+		// does not hold is skipped.
+		for (int i = 1; i < Enum.GetValues(typeof(TypeAddIncome)).Length; ++i)
 		{
-			if (_clAmountData._AmountIncome[i] != 0)
+			if (_clAmountData._AmountIncome.ContainsKey(i) && _clAmountData._AmountIncome[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeIncome(GetTypeAddIncome(i))) + _pointconnect + FormatDouble(_clAmountData._AmountIncome[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountIncome[0] != 0)
+		if (_clAmountData._AmountIncome.ContainsKey(0) && _clAmountData._AmountIncome[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("IncomeOther") + _pointconnect + FormatDouble(_clAmountData._AmountIncome[0]) + "\n";
 		}
@@ -2076,86 +2075,86 @@ public static class classProcedures
 		// The share is GetPercent(group subtotal, all costs). A subtotal of 250 against all costs
 		// of 1000 prints "(25%)".
 		_rez += LocalizationText.GetText("CostsHousingSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsHousingSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsHousingSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsHousing.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsHousing)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsHousing[i] != 0)
+			if (_clAmountData._AmountCostsHousing.ContainsKey(i) && _clAmountData._AmountCostsHousing[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsHousing(GetTypeCostsHousing(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsHousing[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsHousing[0] != 0)
+		if (_clAmountData._AmountCostsHousing.ContainsKey(0) && _clAmountData._AmountCostsHousing[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("HousingMaintenance") + _pointconnect + FormatDouble(_clAmountData._AmountCostsHousing[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CostsNutritionSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsNutritionSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsNutritionSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsNutrition.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsNutrition)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsNutrition[i] != 0)
+			if (_clAmountData._AmountCostsNutrition.ContainsKey(i) && _clAmountData._AmountCostsNutrition[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsNutrition(GetTypeCostsNutrition(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsNutrition[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsNutrition[0] != 0)
+		if (_clAmountData._AmountCostsNutrition.ContainsKey(0) && _clAmountData._AmountCostsNutrition[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("NutritionOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsNutrition[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CommonDebtsSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsCommonDebtsSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsCommonDebtsSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsCommonDebts.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsCommonDebts)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsCommonDebts[i] != 0)
+			if (_clAmountData._AmountCostsCommonDebts.ContainsKey(i) && _clAmountData._AmountCostsCommonDebts[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsCommonDebts(GetTypeCostsCommonDebts(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsCommonDebts[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsCommonDebts[0] != 0)
+		if (_clAmountData._AmountCostsCommonDebts.ContainsKey(0) && _clAmountData._AmountCostsCommonDebts[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("CommonDebtsOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsCommonDebts[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CommonTransportSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsTransportSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsTransportSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsTransport.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsTransport)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsTransport[i] != 0)
+			if (_clAmountData._AmountCostsTransport.ContainsKey(i) && _clAmountData._AmountCostsTransport[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsTransport(GetTypeCostsTransport(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsTransport[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsTransport[0] != 0)
+		if (_clAmountData._AmountCostsTransport.ContainsKey(0) && _clAmountData._AmountCostsTransport[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("TransportOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsTransport[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CostsRelaxationSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsRelaxationSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsRelaxationSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsRelaxation.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsRelaxation)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsRelaxation[i] != 0)
+			if (_clAmountData._AmountCostsRelaxation.ContainsKey(i) && _clAmountData._AmountCostsRelaxation[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsRelaxation(GetTypeCostsRelaxation(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsRelaxation[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsRelaxation[0] != 0)
+		if (_clAmountData._AmountCostsRelaxation.ContainsKey(0) && _clAmountData._AmountCostsRelaxation[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("RelaxationOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsRelaxation[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CostsPersonalExpensesSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsPersonalExpensesSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsPersonalExpensesSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsPersonalExpenses.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsPersonalExpenses)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsPersonalExpenses[i] != 0)
+			if (_clAmountData._AmountCostsPersonalExpenses.ContainsKey(i) && _clAmountData._AmountCostsPersonalExpenses[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsPersonalExpenses(GetTypeCostsPersonalExpenses(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsPersonalExpenses[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsPersonalExpenses[0] != 0)
+		if (_clAmountData._AmountCostsPersonalExpenses.ContainsKey(0) && _clAmountData._AmountCostsPersonalExpenses[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("PersonalExpensesOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsPersonalExpenses[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CostsSavingSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsSavingSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsSavingSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
-		for (int i = 1; i < _clAmountData._AmountCostsSaving.Count; ++i)
+		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsSaving)).Length; ++i)
 		{
-			if (_clAmountData._AmountCostsSaving[i] != 0)
+			if (_clAmountData._AmountCostsSaving.ContainsKey(i) && _clAmountData._AmountCostsSaving[i] != 0)
 			{
 				_rez += _point + LocalizationText.GetText(GetNameTypeCostsSaving(GetTypeCostsSaving(i))) + _pointconnect + FormatDouble(_clAmountData._AmountCostsSaving[i]) + "\n";
 			}
 		}
-		if (_clAmountData._AmountCostsSaving[0] != 0)
+		if (_clAmountData._AmountCostsSaving.ContainsKey(0) && _clAmountData._AmountCostsSaving[0] != 0)
 		{
 			_rez += _point + LocalizationText.GetText("SavingOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsSaving[0]) + "\n";
 		}
