@@ -132,7 +132,9 @@ public static class Commands
             case Dropdown dropdown: return dropdown.value + " (" + dropdown.captionText?.text + ")";
             case GameObject go: return go.activeSelf ? "active" : "hidden";
             case Image image: return image.sprite?.name ?? "null";
-            case Button button: return (button.GetComponentInChildren<Text>().text + " [" + button.GetComponent<Image>().sprite?.name + "]").Trim();
+            case Button button:
+                Sprite sprite = button.GetComponent<Image>().sprite;
+                return (button.GetComponentInChildren<Text>().text + (sprite == null ? "" : " [" + sprite.name + "]")).Trim();
             case RawImage raw: return raw.texture == null ? "null" : raw.texture.width + "x" + raw.texture.height;
             default: return Convert.ToString(value, CultureInfo.InvariantCulture);
         }

@@ -94,7 +94,8 @@ public static class Scene
         AddWithParts(sceneButton, typeof(Button));
         sceneButton.AddComponent<switch_scenes>().sceneName = "Budget";
 
-        GameObject animation = Root("Animation");
+        GameObject animationPanel = Root("AnimationPanel");
+        GameObject animation = Child(animationPanel, "Animation");
         animation.AddComponent<Animator>();
         animation.AddComponent<AnimationEvent>();
 
@@ -109,7 +110,7 @@ public static class Scene
         ((GameObject)Get(settings.GetComponent<Settings>(), "_goSettings")).SetActive(false);
         dialog.SetActive(false);
 
-        foreach (GameObject root in new[] { managers, admob, main, statistics, settings, inApp, sceneButton, animation }) root.SetActive(true);
+        foreach (GameObject root in new[] { managers, admob, main, statistics, settings, inApp, sceneButton, animationPanel }) root.SetActive(true);
         Engine.RunFrame();
     }
 

@@ -105,7 +105,7 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name { get; set; }
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         public static void Destroy(Object obj)
@@ -181,7 +181,6 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             Engine.Components.Add(c);
             if (c is MonoBehaviour b && activeInHierarchy) Engine.Activate(b);
@@ -222,6 +221,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform => gameObject.transform;
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
@@ -281,6 +281,7 @@ namespace UnityEngine
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
                 if (pair.Key is GameObject o && o != original) ((GameObject)pair.Value).SetActive(o.activeSelf);
             }
+            copy.name = original.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent);
             copy.SetActive(original.activeSelf);
             return copy;

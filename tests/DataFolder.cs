@@ -20,6 +20,14 @@ public abstract class DataFolder : IDisposable
 
     protected string Log => _log.ToString();
 
+    /// <summary>A file of the repository, found above the test's folder.</summary>
+    protected static string RepoFile(string relative)
+    {
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, relative))) root = Path.GetDirectoryName(root);
+        return Path.Combine(root, relative);
+    }
+
     public void Dispose()
     {
         Console.SetError(_error);
