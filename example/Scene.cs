@@ -2,7 +2,6 @@
 // Every object is built inactive and wired, then activated with the managers first, so every field
 // is set before any Awake and every Awake and OnEnable runs before any Start.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

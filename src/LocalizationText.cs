@@ -26,7 +26,7 @@ public static class LocalizationText
 	public static string GetText(string _key)
 	{
 		XmlElement _element;
-		if (_key != null && _texts.TryGetValue(_key, out _element) && _element.HasAttribute(_language))
+		if (_texts.TryGetValue(_key, out _element) && _element.HasAttribute(_language))
 		{
 			return _element.GetAttribute(_language);
 		}

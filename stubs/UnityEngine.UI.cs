@@ -71,7 +71,7 @@ namespace UnityEngine.UI
         public Text captionText;
         public Image captionImage;
 
-        public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
+        public List<OptionData> options => m_Options;
 
         public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); }
     }

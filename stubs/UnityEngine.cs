@@ -371,7 +371,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { English, Russian }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
@@ -594,7 +594,7 @@ namespace UnityEngine
         public static Object Load(string path) { return new AudioClip { name = path }; }
     }
 
-    public enum TouchScreenKeyboardType { Default, NumbersAndPunctuation, NumberPad }
+    public enum TouchScreenKeyboardType { NumbersAndPunctuation, NumberPad }
 
     public class TouchScreenKeyboard
     {
