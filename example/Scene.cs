@@ -186,8 +186,14 @@ public static class Scene
     static Type[] ArrayEnums(string field)
     {
         if (field == "_DropdownSelectCostsPrefab") return CostGroups.Select(CostEnum).ToArray();
-        Type type = field.Contains("Income") ? typeof(TypeAddIncome) : CostEnum(CostGroups.First(field.Contains));
+        Type type = NamedEnum(field);
         return Enumerable.Repeat(type, Enum.GetNames(type).Length).ToArray();
+    }
+
+    /// <summary>The sub-type enum of the income or cost group that a name contains.</summary>
+    static Type NamedEnum(string name)
+    {
+        return name.Contains("Income") ? typeof(TypeAddIncome) : CostEnum(CostGroups.First(name.Contains));
     }
 
     static Type CostEnum(string group)
@@ -229,12 +235,8 @@ public static class Scene
         if (owner is Settings) return new[] { "English", "English", "Русский" };
         if (owner is QRcodeRezult) return new[] { "CostsOther" };
         if (owner is AddPanelCostsQRcodeRezult) return field == "_DropdownSelectTypeAddSumm" ? CostGroups.Select(g => "Costs" + g).ToArray() : new string[0];
-        if (owner is AddCalculator calculator)
-        {
-            TransferTypeAmount type = (TransferTypeAmount)Get(calculator, "_TransferTypeAmount");
-            return Enum.GetNames(type == TransferTypeAmount.Income ? typeof(TypeAddIncome) : CostEnum(type.ToString().Substring("Costs".Length)));
-        }
-        return Enum.GetNames(ArrayEnums(field)[0]);
+        if (owner is AddCalculator) return Enum.GetNames(NamedEnum(Get(owner, "_TransferTypeAmount").ToString()));
+        return Enum.GetNames(NamedEnum(field));
     }
 
     static void AddOptions(Dropdown dropdown, string[] texts)

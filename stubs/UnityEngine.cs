@@ -120,7 +120,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)(Object)Cloner.Clone((GameObject)(Object)original, null);
+            return Instantiate(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
@@ -312,7 +312,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         f.SetValue(to, Value(f.GetValue(from), map));
                 }
             }
