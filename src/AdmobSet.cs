@@ -94,8 +94,10 @@ public class AdmobSet : MonoBehaviour {
 	void onInterstitialEvent(string eventName, string msg) {
 		Debug.Log ("handler onAdmobEvent---" + eventName + "   " + msg);
 						AddLogs("handler onAdmobEvent---" + eventName + "   " + msg);
-		// Shows the interstitial as soon as a load requested by ShowInterstitial completes.
+		// Shows the interstitial as soon as a load requested by ShowInterstitial completes, and
+		// restarts the interval from this show.
 		if (eventName == AdmobEvent.onAdLoaded) {
+			_CounterInterstitial = 0;
 			Admob.Instance ().showInterstitial();
 		}
 	}
@@ -181,8 +183,8 @@ public class AdmobSet : MonoBehaviour {
 
 
 	/// <summary>
-	/// Prefers the text from the shared Logs object when there is one; both branches currently show
-	/// the log and append the line.
+	/// Prefers the text from the shared Logs object when there is one; the line is always appended,
+	/// and the log is shown only while log viewing is on.
 	/// </summary>
 	private void AddLogs(string _text) {
 		if (Logs._Logs != null) {
@@ -198,7 +200,7 @@ public class AdmobSet : MonoBehaviour {
 					_TextLogs.text = _TextLogs.text + " \n" + _text;
 				}
 			} else {
-				_TextLogs.gameObject.SetActive (true);
+				_TextLogs.gameObject.SetActive (false);
 
 				if (_TextLogs != null) {
 					_TextLogs.text = _TextLogs.text + " \n" + _text;

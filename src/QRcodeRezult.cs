@@ -140,10 +140,12 @@ public class QRcodeRezult : MonoBehaviour {
             }
         }
 
+        // The total and the header start empty, so a code without a sum keeps nothing from the
+        // previous receipt.
+        _costsOtherRezult = 0;
+        _textHeaderQRcodeRezult.text = LocalizationText.GetText("SummSheck") + " ";
         if (_lsumma.Count > 0) {
             _textQRcodeResult.text = string.Empty;
-            // The header is reset only when a sum was found. Otherwise it keeps its previous text.
-            _textHeaderQRcodeRezult.text = LocalizationText.GetText("SummSheck") + " ";
         }
 
         if (_date.Count > 0)

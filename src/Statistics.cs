@@ -220,6 +220,7 @@ public class Statistics : MonoBehaviour
         _colorsStatisticRatio[1] = Color.red;
         // Slices are in percent of income: for costs 800 and income 1000 the slices are 20 and 80.
         // If costs exceed income, the first slice is negative.
+        Destroy(_textureStatisticRatioOfIncomeToExpenses);
         _textureStatisticRatioOfIncomeToExpenses = CircleDiagramm(
             new float[] { (100 - _fDivisionResult), _fDivisionResult }
             , _colorsStatisticRatio);
@@ -250,6 +251,7 @@ public class Statistics : MonoBehaviour
                 + " = </color><color=green>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color>");
         }
         // For profit 200 and income 1000 the result is 20, giving slices 80 and 20.
+        Destroy(_textureStatisticProfit);
         _textureStatisticProfit = CircleDiagramm(
             new float[] { (100 - _fDivisionResult), _fDivisionResult }
             , _colorsStatisticProfit);
@@ -262,10 +264,9 @@ public class Statistics : MonoBehaviour
         _statisticSaving = _colors;
         //Желтый цвет сумма доходов
         _statisticSaving[0] = Color.yellow;
-        // Zero income makes the division NaN (0/0) or infinite, which is why NaN is tested. An
-        // infinite value would fall into the ">= 10" branch.
+        // Zero income makes the division NaN (0/0) or infinite, and both count as nothing saved.
         _imageLike.sprite = _spriteDislike;
-        if ((_fDivisionResult <= 0) || float.IsNaN(_fDivisionResult))
+        if ((_fDivisionResult <= 0) || float.IsNaN(_fDivisionResult) || float.IsInfinity(_fDivisionResult))
         {
             _statisticSaving[1] = Color.red;
             _textValueStatisticSaving.text = LocalizationText.GetText("SavingNothing");
@@ -288,6 +289,7 @@ public class Statistics : MonoBehaviour
         // Toggling the icon's GameObject off and on re-enables it after the sprite change.
         _imageLike.gameObject.SetActive(false);
         _imageLike.gameObject.SetActive(true);
+        Destroy(_textureStatisticSaving);
         _textureStatisticSaving = CircleDiagramm(
             new float[] { (100 - _fDivisionResult), _fDivisionResult }
             , _statisticSaving);
@@ -296,65 +298,68 @@ public class Statistics : MonoBehaviour
 
         float[] _elementCosts = new float[8];
         Color[] _statisticColor = new Color[8];
+        // With no costs yet every share is 0%, not 0/0.
+        double _costsAllSumm = _clAmountData._AmountCostsAllSumm == 0 ? 1 : _clAmountData._AmountCostsAllSumm;
 
         ///Жилье
         _statisticColor[0] = Color.magenta;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsHousingSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsHousingSumm / _costsAllSumm) * 100;
         _elementCosts[0] = _fDivisionResult;
         _textValueStatisticCosts.text = (
             "<color=magenta>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> "+LocalizationText.GetText("CostsHousing"));
 
         ///Питание
         _statisticColor[1] = Color.yellow;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsNutritionSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsNutritionSumm / _costsAllSumm) * 100;
         _elementCosts[1] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=yellow>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> "+ LocalizationText.GetText("CostsNutrition"));
 
         ///Платежи
         _statisticColor[2] = Color.blue;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsCommonDebtsSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsCommonDebtsSumm / _costsAllSumm) * 100;
         _elementCosts[2] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=blue>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> "+ LocalizationText.GetText("CostsCommonDebts"));
 
         ///Транспорт
         _statisticColor[3] = Color.red;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsTransportSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsTransportSumm / _costsAllSumm) * 100;
         _elementCosts[3] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=red>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> " + LocalizationText.GetText("CostsTransport"));
 
         ///Отдых
         _statisticColor[4] = Color.cyan;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsRelaxationSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsRelaxationSumm / _costsAllSumm) * 100;
         _elementCosts[4] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=cyan>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> " + LocalizationText.GetText("CostsRelaxation"));
 
         ///Личное
         _statisticColor[5] = Color.white;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsPersonalExpensesSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsPersonalExpensesSumm / _costsAllSumm) * 100;
         _elementCosts[5] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=white>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> " + LocalizationText.GetText("CostsPersonalExpenses"));
 
         ///Экономия
         _statisticColor[6] = Color.green;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsSavingSumm / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsSavingSumm / _costsAllSumm) * 100;
         _elementCosts[6] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=green>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> " + LocalizationText.GetText("CostsSaving"));
 
         ///Другое
         _statisticColor[7] = Color.black;
-        _fDivisionResult = (float)(_clAmountData._AmountCostsOther / _clAmountData._AmountCostsAllSumm) * 100;
+        _fDivisionResult = (float)(_clAmountData._AmountCostsOther / _costsAllSumm) * 100;
         _elementCosts[7] = _fDivisionResult;
         _textValueStatisticCosts.text += ("\n" +
           "<color=black>" + classProcedures.FormatDouble(_fDivisionResult) + "%</color> " + LocalizationText.GetText("CostsOther"));
 
         // CircleDiagramm normalizes by the sum of the slices, so the shares need not add to
         // exactly 100.
+        Destroy(_textureStatisticCosts);
         _textureStatisticCosts = CircleDiagramm(
             _elementCosts
             , _statisticColor);
@@ -414,12 +419,13 @@ public class Statistics : MonoBehaviour
         //Для каждого элемента окружности просчитываем на какой угол нужно сдвинуться из масива прейденных выше процентов
         for (int i = 0; i < length; i++)
         {
-            // Share converted to degrees: slices 20 and 80 give 72 and 288. The loop below steps
-            // whole degrees, so fractions are dropped and a slice under 1 degree is not drawn.
-            result_angle = (ElementCircle[i] / ElementCircleResult)*360;
+            // Shares converted to degrees and summed: slices 20 and 80 end at 72 and 360. The loop
+            // below steps whole degrees up to the slice's end rounded to the nearest degree, so
+            // fractions carry into the next slice and the circle closes.
+            result_angle += (ElementCircle[i] / ElementCircleResult)*360;
             //Формула поиска одного грудуса в радианах x * Math.PI / 180
             //И для графика функции умножаем это значение умножаем на координаты x...y..
-            for (int j = 1; j <= result_angle; j++)
+            while (angle < (result_angle - 0.5f) * 0.017453292f)
             {
                 //Количество радиан в 1 градусе
                 angleRadian = 0.017453292f;
@@ -598,8 +604,7 @@ public class Statistics : MonoBehaviour
                 _clAmountDataStatistics._AmountCostsPersonalExpenses[_AmountCostsPersonalExpensesKeyAmountPair.Key] += _AmountCostsPersonalExpensesKeyAmountPair.Value;
             }
 
-            // _AmountCostsOther is not summed here, so the "other" category is 0 for a range of
-            // months.
+            _clAmountDataStatistics._AmountCostsOther += _clAmountData._AmountCostsOther;
             _clAmountDataStatistics._AmountCostsSavingSumm += _clAmountData._AmountCostsSavingSumm;
             foreach (KeyValuePair<int, double> _AmountCostsSavingKeyAmountPair in _clAmountData._AmountCostsSaving)
             {

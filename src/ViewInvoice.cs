@@ -131,9 +131,8 @@ public class ViewInvoice : MonoBehaviour
             }
             catch
             {
-                // Any failure while adding rows replaces the whole income list, not just the bad
-                // entry, and this branch does not save.
-                Main._clAmountData._IncomeInvoice = new List<SaveLoadFile.clInvoice>();
+                // A failure while adding rows leaves the saved income list as it is.
+                Logs._Logs.AddLogs("ERROR IncomeInvoice _ListInvoice");
             }
         }
         else

@@ -268,12 +268,11 @@ public static class SaveLoadFile
         }
     }
     /// <summary>
-    /// Directory.Delete without the recursive flag throws an IOException while any month file
-    /// remains inside.
+    /// Deletes the Saved folder together with every month file in it.
     /// </summary>
     public static void RemovedSaved()
     {
-        Directory.Delete(Application.persistentDataPath + "/" + "Saved");
+        Directory.Delete(Application.persistentDataPath + "/" + "Saved", true);
         
     }
     /// <summary>
@@ -388,9 +387,10 @@ public static class SaveLoadFile
         foreach (string sl in sFiles)
         {
             BinaryFormatter _binaryFormatter = new BinaryFormatter();
-            FileStream _fileStream = File.Open(sl, FileMode.Open);
-            _clAmountDatas.Add((clAmountData)_binaryFormatter.Deserialize(_fileStream));
-            _fileStream.Close();
+            using (FileStream _fileStream = File.Open(sl, FileMode.Open))
+            {
+                _clAmountDatas.Add((clAmountData)_binaryFormatter.Deserialize(_fileStream));
+            }
 
         }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 public static class classProcedures
 {
@@ -204,9 +205,9 @@ public static class classProcedures
 		string strMonth = "01";
 		string strMonthInCountry = _string.Substring(0, 2);
 		string strYear = _string.Substring(3, 4);
-		// Builds "MM/01/yyyy" and parses it with the current culture. A failed parse gives
+		// Builds "MM/01/yyyy" and parses it month first whatever the culture. A failed parse gives
 		// DateTime.MinValue, not DateTime.Now.
-		DateTime.TryParse(strMonthInCountry + "/" + strMonth + "/" + strYear, out _date);
+		DateTime.TryParse(strMonthInCountry + "/" + strMonth + "/" + strYear, CultureInfo.InvariantCulture, DateTimeStyles.None, out _date);
 		return _date;
 	}
 
@@ -235,10 +236,9 @@ public static class classProcedures
 			strMonth = _stringDate.Substring(0, 2);
 		}
 
-		// The parts are reassembled as month/day/year and parsed with the current culture, so the
-		// result depends on that culture's date order. On failure TryParse sets _date to
-		// DateTime.MinValue, not to the DateTime.Now assigned above.
-		DateTime.TryParse(strMonth + "/" + strDay + "/" + strYear + " " + _stringTime, out _date);
+		// The parts are reassembled as month/day/year and parsed month first whatever the culture.
+		// On failure TryParse sets _date to DateTime.MinValue, not to the DateTime.Now assigned above.
+		DateTime.TryParse(strMonth + "/" + strDay + "/" + strYear + " " + _stringTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out _date);
 		return _date;
 	}
 
@@ -2084,7 +2084,7 @@ public static class classProcedures
 		}
 		if (_clAmountData._AmountCostsHousing.ContainsKey(0) && _clAmountData._AmountCostsHousing[0] != 0)
 		{
-			_rez += _point + LocalizationText.GetText("HousingMaintenance") + _pointconnect + FormatDouble(_clAmountData._AmountCostsHousing[0]) + "\n";
+			_rez += _point + LocalizationText.GetText("HousingOther") + _pointconnect + FormatDouble(_clAmountData._AmountCostsHousing[0]) + "\n";
 		}
 		_rez += LocalizationText.GetText("CostsNutritionSumm") + _pointconnect + FormatDouble(_clAmountData._AmountCostsNutritionSumm) + _pointpercentopen + GetPercent(_clAmountData._AmountCostsNutritionSumm, _clAmountData._AmountCostsAllSumm) + ")" + "\n";
 		for (int i = 1; i < Enum.GetValues(typeof(TypeCostsNutrition)).Length; ++i)

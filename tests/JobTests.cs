@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -228,7 +229,10 @@ public class JobTests : SceneTest
     [Fact]
     public void J12_StatisticsShowRatiosSpriteChartsAndSortedCosts()
     {
-        Run("type Main._inputIncomeSalary 1000", "call Main.SetIncomeFromEditInputFieldIncomeSalary",
+        Run("type Main._inputIncomeSalary 1000", "call Main.SetIncomeFromEditInputFieldIncomeSalary", "call Statistics.OpenPanelStatistics");
+        Assert.StartsWith("<color=magenta>0.00%</color> Housing", Show("Statistics._textValueStatisticCosts"));
+
+        Run("call Statistics.ClosePanelStatistics",
             "type Main._inputCostsHousing[4] 250", "call Main.SetCostsFromEditInputFieldCostsHousing 4",
             "type Main._inputCostsNutrition[1] 100", "call Main.SetCostsFromEditInputFieldCostsNutrition 1",
             "type Main._inputCostsTransport[1] 0", "call Main.SetCostsFromEditInputFieldCostsTransport 1",
@@ -254,7 +258,9 @@ public class JobTests : SceneTest
     public void J13_StatisticsOverMonthsSumTheChosenRange()
     {
         string previous = DateTime.Now.AddMonths(-1).ToString("MM.yyyy");
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-GB");
         Run("type Main._inputIncomeSalary 1000", "call Main.SetIncomeFromEditInputFieldIncomeSalary",
+            "type Main._inputCostsOther 200", "call Main.SetCostsFromEditInputFieldCostsOther",
             "call Main.BackMonth", "call Main.ClickCreateNextMonth",
             "type Main._inputIncomeSalary 500", "call Main.SetIncomeFromEditInputFieldIncomeSalary",
             "call Main.NextMonth", "call Statistics.OpenPanelStatistics", "call Statistics.ClickButtonWiewAllStatistics");
@@ -266,7 +272,8 @@ public class JobTests : SceneTest
 
         Assert.Contains(Show("Statistics._TextHeaderStatistics"), new[] { $"Statistics {previous}-{Month}", $"Statistics {Month}-{previous}" });
         Assert.Equal("2", Show("Statistics._ButtonAllStatistic"));
-        Assert.StartsWith("<color=red>0.00</color>/<color=yellow>1,500.00</color>", Show("Statistics._textValueStatisticRatioOfIncomeToExpenses"));
+        Assert.StartsWith("<color=red>200.00</color>/<color=yellow>1,500.00</color>", Show("Statistics._textValueStatisticRatioOfIncomeToExpenses"));
+        Assert.EndsWith("<color=black>100.00%</color> Other costs", Show("Statistics._textValueStatisticCosts"));
         Assert.Equal("hidden", Show("Statistics._goSelectStatisticMonthBetween"));
     }
 
@@ -317,6 +324,10 @@ public class JobTests : SceneTest
 
         Run("call QRcodeRezult.TestParser");
         Assert.Equal("1376.00", Show("QRcodeRezult._textQRcodeResult"));
+
+        Run("call QRcodeRezult.SetStringQRcodeRezult t=20181223T1000&fn=2");
+        Assert.Equal("0.00", Show("QRcodeRezult._TextAmountCostsOther"));
+        Assert.Equal("Receipt total: ", Show("QRcodeRezult._textHeaderQRcodeRezult"));
     }
 
     [Fact]
@@ -391,6 +402,7 @@ public class JobTests : SceneTest
         Assert.Contains("Admob: removeBanner defaultBanner", Log);
         Assert.Contains("onAdFailedToLoad. handler onRewardedVideoEvent---onAdFailedToLoad", Show("AdmobSet._TextLogs"));
         Assert.Contains("handler onAdmobEvent---onAdFailedToLoad", Show("AdmobSet._TextLogs"));
+        Assert.False(Find<AdmobSet>()._TextLogs.gameObject.activeSelf);
 
         AdmobSet._CounterInterstitial = 9;
         Run("wait 29");

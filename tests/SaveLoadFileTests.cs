@@ -17,6 +17,9 @@ public class SaveLoadFileTests : DataFolder
         Assert.Equal(1000, Main._clAmountData._AmountIncome[1]);
         Assert.Equal("rent", Main._clAmountData._CostsHousingInvoice[0]._name);
         Assert.Equal(new DateTime(2026, 3, 5), Main._clAmountData._Date);
+
+        SaveLoadFile.RemovedSaved();
+        Assert.False(Directory.Exists(Path.Combine(DataPath, "Saved")));
     }
 
     [Fact]
