@@ -85,7 +85,7 @@ public enum TypeCostsPersonalExpenses
 {
     CostsPersonalExpensesOther,//Другое 
     CostsPersonalExpensesClothes,//Одежда plTypeCostsPersonalExpensesClothes
-    CostsPersonalExpensesСommunications,//Связь plTypeCostsPersonalExpensesСommunications
+    CostsPersonalExpensesCommunications,//Связь plTypeCostsPersonalExpensesCommunications
     CostsPersonalExpensesInternet,//Интернет plTypeCostsPersonalExpensesInternet
     CostsPersonalExpensesEntertainment,//Развлечения plTypeCostsPersonalExpensesEntertainment
     CostsPersonalExpensesBooks,//Книги plTypeCostsPersonalExpensesBooks

@@ -818,7 +818,7 @@ public class Main : MonoBehaviour
         RecalcRezultData();
     }
 
-    //расчет стоимости СommonDebts
+    //расчет стоимости CommonDebts
     public void SetCostsFromEditInputFieldCostsCommonDebts(int _num)
     {
         if (!_clAmountData._AmountCostsCommonDebts.ContainsKey(_num))

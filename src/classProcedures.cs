@@ -1186,7 +1186,7 @@ public static class classProcedures
 		//Типы "Личные расходы": 
 		//"Прочее", 
 		//"Одежда",    	CostsPersonalExpensesClothes
-		//"Связь",     						CostsPersonalExpensesСommunications	
+		//"Связь",     						CostsPersonalExpensesCommunications	
 		//"Интернет"    						CostsPersonalExpensesInternet
 		//"Развлечения"								CostsPersonalExpensesEntertainment
 		//"Книги"								CostsPersonalExpensesBooks
@@ -1209,7 +1209,7 @@ public static class classProcedures
 				break;
 
 			case 2:
-				_TypeCostsPersonalExpenses = TypeCostsPersonalExpenses.CostsPersonalExpensesСommunications;
+				_TypeCostsPersonalExpenses = TypeCostsPersonalExpenses.CostsPersonalExpensesCommunications;
 				break;
 
 			case 3:
@@ -1266,9 +1266,7 @@ public static class classProcedures
 				_nameTypeCostsPersonalExpenses = LocalizationText.GetText("CostsPersonalExpensesClothes");
 				break;
 
-			case TypeCostsPersonalExpenses.CostsPersonalExpensesСommunications:
-				// The enum member name and this localization key are spelled differently, so they
-				// must be matched by hand.
+			case TypeCostsPersonalExpenses.CostsPersonalExpensesCommunications:
 				_nameTypeCostsPersonalExpenses = LocalizationText.GetText("CostsPersonalExpensesCommunications");
 				break;
 
@@ -1330,7 +1328,7 @@ public static class classProcedures
 				_num = 1;
 				break;
 
-			case TypeCostsPersonalExpenses.CostsPersonalExpensesСommunications:
+			case TypeCostsPersonalExpenses.CostsPersonalExpensesCommunications:
 				_num = 2;
 				break;
 
