@@ -954,7 +954,7 @@ public class Main : MonoBehaviour
     // расчет статистики
     public void RecalcRezultData()
     {
-        double _summCosts = 0;
+        double _summIncome = 0;
 
         // Each income key is used as an index into _goPanelIncome, so every key in _AmountIncome
         // must be smaller than the length of that array. A row is shown only when its amount is
@@ -966,7 +966,7 @@ public class Main : MonoBehaviour
                 if (_clAmountData._AmountIncome[_pair.Key] != 0)
                 {
                     _goPanelIncome[_pair.Key].SetActive(true);
-                    _summCosts += _clAmountData._AmountIncome[_pair.Key];
+                    _summIncome += _clAmountData._AmountIncome[_pair.Key];
                 }
                 else
                 {
@@ -980,8 +980,8 @@ public class Main : MonoBehaviour
         }
 
         // This is the total income for the month. For example, salary 1000 plus rent 250 gives
-        // 1250. Despite its name, _summCosts holds income here.
-        _clAmountData._AmountIncomeAllSumm = _summCosts;
+        // 1250.
+        _clAmountData._AmountIncomeAllSumm = _summIncome;
 
 
 
@@ -1373,19 +1373,19 @@ public class Main : MonoBehaviour
         // side as the one the user tried to open.
         _bNextMonth = _nextMonth;
 
-        DateTime _date_ = _date;
+        DateTime _dateCreate = _date;
 
         if (_bNextMonth)
         {
-            _date_ = _date.AddMonths(1);
+            _dateCreate = _date.AddMonths(1);
         }
         else
         {
-            _date_ = _date.AddMonths(-1);
+            _dateCreate = _date.AddMonths(-1);
         }
 
         _TextTitleCreateNextMonth.text = LocalizationText.GetText("CreateNextMonth?") + "\n";
-        _TextTitleCreateNextMonth.text += classProcedures.GetDateMMYYYY(_date_);
+        _TextTitleCreateNextMonth.text += classProcedures.GetDateMMYYYY(_dateCreate);
 
         // This toggles the panel, so calling it while the dialog is open hides it.
         _goPanelCreateNextMonth.SetActive(!_goPanelCreateNextMonth.activeSelf);

@@ -168,14 +168,14 @@ public class QRcodeRezult : MonoBehaviour {
             _textQRcodeDate.text += item;
         }
 
-        DateTime _d_ = DateTime.Now;
+        DateTime _dateParsed = DateTime.Now;
         try
         {
             // The value must be exactly date, 'T', hour and minute with no seconds, as in
             // "...T1612". A null provider means the current culture is used.
-            _d_ = DateTime.ParseExact(_textQRcodeDate.text, "yyyyMMddTHHmm", null);
-            _textQRcodeDate.text = classProcedures.GetStringFormatDateFromCountry(_d_) + " " + classProcedures.GetStringFormatTime(_d_);
-            _dateInvoice = _d_;
+            _dateParsed = DateTime.ParseExact(_textQRcodeDate.text, "yyyyMMddTHHmm", null);
+            _textQRcodeDate.text = classProcedures.GetStringFormatDateFromCountry(_dateParsed) + " " + classProcedures.GetStringFormatTime(_dateParsed);
+            _dateInvoice = _dateParsed;
         }
         catch {
             _textQRcodeDate.text = classProcedures.GetStringFormatDateFromCountry(DateTime.Now) + " " + classProcedures.GetStringFormatTime(DateTime.Now);

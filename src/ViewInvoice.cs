@@ -503,14 +503,14 @@ public class ViewInvoice : MonoBehaviour
         {
             // The total to change is found from the entry's transfer type together with its
             // sub-type number.
-            TransferTypeAmount iNumTransferTypeAmount = classProcedures.GetTransferType(_clInvoice._iNumTransferTypeAmount);
-            double amount = classProcedures.GetAmountFromTypeTransfer(iNumTransferTypeAmount, _clInvoice._iNumType, Main._clAmountData);
+            TransferTypeAmount _TransferTypeAmount = classProcedures.GetTransferType(_clInvoice._iNumTransferTypeAmount);
+            double amount = classProcedures.GetAmountFromTypeTransfer(_TransferTypeAmount, _clInvoice._iNumType, Main._clAmountData);
             amount -= _clInvoice._amount;
             if (amount < 0)
             {
                 amount = 0;
             }
-            classProcedures.SetAmountFromTypeTransfer(iNumTransferTypeAmount, _clInvoice._iNumType, Main._clAmountData, amount);
+            classProcedures.SetAmountFromTypeTransfer(_TransferTypeAmount, _clInvoice._iNumType, Main._clAmountData, amount);
         }
         // Saved whether or not the total changed, then RecalcRezultData runs on the saved data.
         Main._main.SaveAmountData();

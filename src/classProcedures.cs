@@ -225,12 +225,12 @@ public static class classProcedures
 		string strMonth = _stringDate.Substring(3, 2);
 		string strYear = _stringDate.Substring(6, 4);
 
-		string _className1 = _stringDate.Substring(2, 1);
-		string _className2 = _stringDate.Substring(5, 1);
+		string _separator1 = _stringDate.Substring(2, 1);
+		string _separator2 = _stringDate.Substring(5, 1);
 
 		// Any separator other than '/' falls through to day-first order, so "dd-MM-yyyy" is read
 		// the same way as "dd.MM.yyyy".
-		if (_className1 == "/" && _className2 == "/")
+		if (_separator1 == "/" && _separator2 == "/")
 		{
 			strDay = _stringDate.Substring(3, 2);
 			strMonth = _stringDate.Substring(0, 2);
