@@ -180,8 +180,6 @@ public class AddCalculator : MonoBehaviour {
 
         DateTime TextDate = classProcedures.GetDateOutString(_TextInvoiceDate.text, _TextInvoiceTime.text);
 
-        string _country = LocalizationText.GetCountry();
-
         // For US the day button moves by a month, e.g. Jan 31 + 1 month gives Feb 28 or 29.
         if (LocalizationText.GetCountry() == "US") {
             if (_subtract == false) {

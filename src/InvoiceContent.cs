@@ -56,12 +56,6 @@ public class InvoiceContent : MonoBehaviour
 	/// <param name="_clInvoiceNew"></param>
 	public void SetContentInvoice(SaveLoadFile.clInvoice _clInvoiceNew, List<SaveLoadFile.clInvoice> _ListInvoiceNew)
 	{
-		// Initializate list invoice
-		this._ListInvoice = new List<SaveLoadFile.clInvoice>();
-
-		// Initializate invoice
-		this._clInvoice = new SaveLoadFile.clInvoice();
-		
 		// Keeps the caller's list reference, so the list later passed to ViewInvoice is the
 		// caller's own.
 		this._ListInvoice = _ListInvoiceNew;

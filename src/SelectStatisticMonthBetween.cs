@@ -152,10 +152,9 @@ public class SelectStatisticMonthBetween : MonoBehaviour
 	/// </summary>
 	public void SetBetween()
 	{
-		List<SaveLoadFile.clAmountData> _clAmountDatas = new List<SaveLoadFile.clAmountData>();
 		DateTime _date1 = classProcedures.GetDateOutStringMMYYYY(textValueSelectStatisticDate1.text);
 		DateTime _date2 = classProcedures.GetDateOutStringMMYYYY(textValueSelectStatisticDate2.text);
-		_clAmountDatas = SaveLoadFile.GetAmountDataBetween(_date1, _date2);
+		List<SaveLoadFile.clAmountData> _clAmountDatas = SaveLoadFile.GetAmountDataBetween(_date1, _date2);
 		Statistics._Statistics.RecalcStatisticsAllAndSet(_clAmountDatas);
 		gameObject.SetActive(false);
 	}

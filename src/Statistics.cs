@@ -212,10 +212,8 @@ public class Statistics : MonoBehaviour
         }
 
         //Желтый цвет - доходы
-        Color[] _colorsStatisticRatio = new Color[5];
-        // This assignment replaces the new array with a reference to _colors, so the slot writes
-        // below change the shared palette.
-        _colorsStatisticRatio = _colors;
+        // This is a reference to _colors, so the slot writes below change the shared palette.
+        Color[] _colorsStatisticRatio = _colors;
         _colorsStatisticRatio[0] = Color.yellow;
         _colorsStatisticRatio[1] = Color.red;
         // Slices are in percent of income: for costs 800 and income 1000 the slices are 20 and 80.
@@ -228,10 +226,9 @@ public class Statistics : MonoBehaviour
 
         /// Диаграмма прибыли                
         _fDivisionResult = (float)(_clAmountData._AmountProfit / _clAmountData._AmountIncomeAllSumm * 100);
-        Color[] _colorsStatisticProfit = new Color[5];
         // This is the shared _colors again. A negative result sets slot 0 red and a positive one
         // sets slot 1 green, and each stays set for later calls.
-        _colorsStatisticProfit = _colors;
+        Color[] _colorsStatisticProfit = _colors;
         if (_clAmountData._AmountProfit < 0)
         {
             _colorsStatisticProfit[0] = Color.red;
@@ -260,8 +257,7 @@ public class Statistics : MonoBehaviour
 
         ///Диаграмма экономии
         _fDivisionResult = (float)(_clAmountData._AmountCostsSavingSumm / _clAmountData._AmountIncomeAllSumm * 100);
-        Color[] _statisticSaving = new Color[5];//Цвет диаграммы
-        _statisticSaving = _colors;
+        Color[] _statisticSaving = _colors;//Цвет диаграммы
         //Желтый цвет сумма доходов
         _statisticSaving[0] = Color.yellow;
         // Zero income makes the division NaN (0/0) or infinite, and both count as nothing saved.
@@ -463,10 +459,9 @@ public class Statistics : MonoBehaviour
         }
         _ListGoCostsAmountDataSortered.Clear();
         //АмоунтДата упорядоченный по убыванию и только соединенный
-        clAmountDataConnected _clAmountDataConnected = new clAmountDataConnected();
         // Rows come out in the order given by GetAmountDataConnectedOrderByAmount. Per the comment
         // above, this is descending by amount.
-        _clAmountDataConnected = classProcedures.GetAmountDataConnectedOrderByAmount(_clAmountData);
+        clAmountDataConnected _clAmountDataConnected = classProcedures.GetAmountDataConnectedOrderByAmount(_clAmountData);
 
         foreach (var _data in _clAmountDataConnected._AmountDataConnected)
         {

@@ -150,15 +150,13 @@ public class ViewInvoice : MonoBehaviour
         goInvoiceContent.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         goInvoiceContent.SetActive(true);
         //если типа записи SaveLoadFile.clInvoice не верный то удаляем запись
-        SaveLoadFile.clInvoice _clInvoice = new SaveLoadFile.clInvoice();
         try
         {
-            _clInvoice = _clInvoiceNew;
             InvoiceContent invIC = goInvoiceContent.GetComponent<InvoiceContent>();
             // Without an InvoiceContent component the row stays blank and no error is raised.
             if (invIC != null)
             {
-                invIC.SetContentInvoice(_clInvoice, _ListInvoice);
+                invIC.SetContentInvoice(_clInvoiceNew, _ListInvoice);
             }
         }
         catch

@@ -187,8 +187,6 @@ public static class classProcedures
 	/// </summary>
 	public static string GetStringFormatTime(DateTime _date)
 	{
-		string hh = _date.Hour.ToString();
-		string mm = _date.Minute.ToString();
 		string result = _date.Hour.ToString("00") + ":" + _date.Minute.ToString("00");
 		return result;
 	}
