@@ -421,10 +421,10 @@ public class Statistics : MonoBehaviour
             result_angle += (ElementCircle[i] / ElementCircleResult)*360;
             //Формула поиска одного грудуса в радианах x * Math.PI / 180
             //И для графика функции умножаем это значение умножаем на координаты x...y..
-            while (angle < (result_angle - 0.5f) * 0.017453292f)
+            while (angle < (result_angle - 0.5f) * Mathf.Deg2Rad)
             {
                 //Количество радиан в 1 градусе
-                angleRadian = 0.017453292f;
+                angleRadian = Mathf.Deg2Rad;
                 //Задаем цвет и прозрачность точек
                 for (int radius = 1; radius <= radiusMax; radius++) 
                 {
@@ -434,7 +434,7 @@ public class Statistics : MonoBehaviour
                 // neighbouring rays.
                 texture.SetPixel(Mathf.RoundToInt(xCentrRadius + radius * Mathf.Cos(angle)) + 1, Mathf.RoundToInt(yCentrRadius + radius * Mathf.Sin(angle)), colors[i]);
                 }
-                //По этому в формулу графика подставляем угол в радианы angle * 0.017453292f;
+                //По этому в формулу графика подставляем угол в радианы angle * Mathf.Deg2Rad;
                 angle += angleRadian;
             }
         }
