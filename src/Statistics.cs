@@ -144,7 +144,7 @@ public class Statistics : MonoBehaviour
             SetBoolViewAllStatistics(false);
             //Закрываем панель гистории
             Main._main._goViewInvoice.SetActive(false);
-            // Main._main.ViewImageButtonDown is called with 2; its meaning is defined in Main.
+            //Подсвечиваем кнопку статистики
             Main._main.ViewImageButtonDown(2);
             //Количество входов для показа сплеш-интерстицалов увеличиваем на 1
             AdmobSet._CounterInterstitial++;
