@@ -518,8 +518,6 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) _pixels[y * width + x] = color;
         }
 
-        public Color GetPixel(int x, int y) { return _pixels[y * width + x]; }
-
         public void Apply() { }
     }
 
